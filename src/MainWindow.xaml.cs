@@ -82,6 +82,7 @@ namespace Coran_seul
             {
                 new Window_Downloader().ShowDialog(); // téléchargement avec la fenêtre Downloader
                 Object.Coran = JsonConvert.DeserializeObject<Coran>(System.IO.File.ReadAllText(Window_Downloader.DATAFOLDER + "\\Coran-seul.json"));
+                Object.Mots = JsonConvert.DeserializeObject<List<WordCard>>(System.IO.File.ReadAllText(Window_Downloader.DATAFOLDER + "\\Coran-seul-mots.json"));
             }
 
 

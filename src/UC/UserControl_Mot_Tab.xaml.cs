@@ -434,7 +434,7 @@ namespace Coran_seul.UC
                 // tab is opened.
                 foreach (LemmeCard lemmeCard in Utilities.Object.Lemmes)
                 {
-                    foreach(Lemme_ lemme in lemmeCard.Lemmes)
+                    foreach(Utilities.Object.Lemme_ lemme in lemmeCard.Lemmes)
                     {
                         if(lemme.LemmeArabic==WordCard.Lemme)
                         {

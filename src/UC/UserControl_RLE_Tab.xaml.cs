@@ -8,6 +8,8 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using static Coran_seul.UC.UC_Racine;
+using Object = Coran_seul.Utilities.Object;
+using Type = Coran_seul.UC.UC_Racine.Type;
 
 namespace Coran_seul.UC
 {
