@@ -468,6 +468,13 @@ namespace Coran_seul
                 };
                 wb.DownloadFileCompleted += async (o, p) =>
                 {
+                    // Téléchargement échoué ou annulé : ni désinstallation ni mise à jour, le bouton réapparaît
+                    if (p.Error != null || p.Cancelled)
+                    {
+                        Grid_Downloading.Visibility = Visibility.Hidden;
+                        return;
+                    }
+
                     if (i == 0)
                     {
                         // téléchargement du setup

@@ -38,7 +38,7 @@ namespace Coran_seul.UC
 
         private void Hyperlink_RequestNavigate(object sender, RequestNavigateEventArgs e)
         {
-            Process p = new Process();
+            using Process p = new Process();
             try
             {
                 // On .NET 5, a URL only opens in the default browser through the shell. Any launch

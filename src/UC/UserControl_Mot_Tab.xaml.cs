@@ -203,7 +203,7 @@ namespace Coran_seul.UC
                     };
                     hyperlink.RequestNavigate += delegate (object hyperSender, RequestNavigateEventArgs hyperE)
                     {
-                        Process process = new Process();
+                        using Process process = new Process();
                         try
                         {
                             // UseShellExecute lets the shell open the URL in the default browser.
@@ -298,6 +298,8 @@ namespace Coran_seul.UC
             int wordIndex = 1;
             foreach (ListViewItem listviewItem in ListView_Mots.Items)
             {
+                // Back to the inherited font; only the Arabic labels set the root's font below.
+                listviewItem.ClearValue(FontFamilyProperty);
                 switch (showType)
                 {
                     case "AR":

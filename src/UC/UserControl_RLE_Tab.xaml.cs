@@ -135,12 +135,12 @@ namespace Coran_seul.UC
             try
             {
                 // IndexOf returns -1 when the first character is not in the alphabet. alphabet[-1]
-                // then throws, and the catch falls back to 'أ'.
+                // then throws, and the catch falls back to the letter whose list holds the root.
                 selectedLetter = alphabet[alphabet.ToList().IndexOf(racineCard.Racine[0])];
             }
             catch
             {
-                selectedLetter = 'أ';
+                selectedLetter = Object.Repertoire_Racines.First(x => x.RacineCards.Contains(racineCard.Id)).Lettre;
             }
 
             // This raises ListView_Alphabet_SelectionChanged, which returns at once because isInit
@@ -298,7 +298,7 @@ namespace Coran_seul.UC
                             // ignored.
                             hyperLink.RequestNavigate += (s, ee) =>
                             {
-                                Process p = new Process();
+                                using Process p = new Process();
                                 try
                                 {
                                     p.StartInfo.UseShellExecute = true;
