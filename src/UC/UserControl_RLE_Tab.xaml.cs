@@ -397,9 +397,9 @@ namespace Coran_seul.UC
 
                         #region Sub Lemme(1, 2, 3...)
 
-                        foreach (var a in LemmeCard.Lemmes)
+                        foreach (var lemme in LemmeCard.Lemmes)
                         {
-                            StackPanel_Lemme.Children.Add(new UserControl_SubLemme(a));
+                            StackPanel_Lemme.Children.Add(new UserControl_SubLemme(lemme));
                         }
 
                         #region Afficher "Aucune lemme trouvé" si cette racine n'a pas de lemme
@@ -477,9 +477,9 @@ namespace Coran_seul.UC
 
             Boolean visible = false;
 
-            foreach (var a in traitement.RacineDeTypes)
+            foreach (var racineDeType in traitement.RacineDeTypes)
             {
-                stackPanel.Children.Add(new UserControl_RacineDeType(a));
+                stackPanel.Children.Add(new UserControl_RacineDeType(racineDeType));
 
                 // A child counts only if it is Visible right after construction. If the list is
                 // empty or every child is hidden, the "Aucun étymon trouvé" label is shown.
@@ -507,7 +507,7 @@ namespace Coran_seul.UC
 
                 #region Load WordOfUser
 
-                bool packageFound = false;
+                bool wordFound = false;
 
                 // Opens the first place where this word id occurs in the Coran. The flag carries
                 // the inner break out through all three loops. If the id is never found, the tab
@@ -522,16 +522,16 @@ namespace Coran_seul.UC
                             {
                                 CT.Content = new UserControl_Mot_Tab(sourate.Position, verset.Position_ds_sourate, word.PositionInVerse, 0);
 
-                                packageFound = true;
+                                wordFound = true;
                                 break;
                             }
                         }
 
-                        if (packageFound)
+                        if (wordFound)
                             break;
                     }
 
-                    if (packageFound)
+                    if (wordFound)
                         break;
                 }
 

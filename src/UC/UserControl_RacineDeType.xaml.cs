@@ -9,14 +9,14 @@ namespace Coran_seul.UC
     /// </summary>
     public partial class UserControl_RacineDeType : UserControl
     {
-        public UserControl_RacineDeType(Utilities.Object.RacineDeType etymonCard)
+        public UserControl_RacineDeType(Utilities.Object.RacineDeType racineDeType)
         {
             InitializeComponent();
-            Run_racineDeType.Text = etymonCard.Type;
-            EtymonCard = etymonCard;
+            Run_racineDeType.Text = racineDeType.Type;
+            RacineDeType = racineDeType;
         }
 
-        public Utilities.Object.RacineDeType EtymonCard { get; }
+        public Utilities.Object.RacineDeType RacineDeType { get; }
 
         private void TextBlock_MouseDown(object sender, MouseButtonEventArgs e)
         {
@@ -36,9 +36,9 @@ namespace Coran_seul.UC
             // The list is rebuilt on every click, whether shown or hidden. Etymons with a null or
             // empty MatriceDeBase are skipped, so a card with none shows an empty list.
             List<EtymonOfUC> listOfEtymon = new List<EtymonOfUC>();
-            if (EtymonCard.Etymons.Count > 0)
+            if (RacineDeType.Etymons.Count > 0)
             {
-                foreach (var etymon in EtymonCard.Etymons)
+                foreach (var etymon in RacineDeType.Etymons)
                 {
                     if (!string.IsNullOrEmpty(etymon.MatriceDeBase))
                     {
