@@ -105,7 +105,7 @@ namespace Coran_seul
             try
             {
                 // Téléchargement du fichier de version
-                string[] versionsInformation = new WebClient() { Encoding = Encoding.UTF8 }.DownloadString("https://updates.example/Coran-seul-logiciel/Resources/version.csf").Split('\n').ToList().ToArray();
+                string[] versionsInformation = new WebClient() { Encoding = Encoding.UTF8 }.DownloadString(Window_Downloader.RESSOURCES + "version.csf").Split('\n');
 
 
                 // Version différente ?
@@ -117,8 +117,8 @@ namespace Coran_seul
 
                     for (int i = 3; i < versionsInformation.Count(); i++)
                     {
-                        if (versionsInformation[i].Contains("1.0.5:"))
-                            linkToOldVersion = versionsInformation[i].Replace("1.0.5:", String.Empty);
+                        if (versionsInformation[i].Contains(VERSION_LOGICIEL + ":"))
+                            linkToOldVersion = versionsInformation[i].Replace(VERSION_LOGICIEL + ":", String.Empty);
                     }
 
                     // nouveautés
@@ -266,8 +266,7 @@ namespace Coran_seul
                 // Effet visuel de sélection
                 SelectionEffectOnATool();
 
-                ClosableTab Newtab = null;
-                Newtab = Helper.ConfigureNewTab(e, Newtab);
+                ClosableTab Newtab = Helper.ConfigureNewTab(e, null);
 
                 switch (CurrentlySelectedTool)
                 {

@@ -586,7 +586,7 @@ namespace Coran_seul.UC
         {
             if (e.LeftButton == MouseButtonState.Pressed)
             {
-                System.Windows.Input.Mouse.SetCursor(System.Windows.Input.Cursors.Wait);
+                Mouse.SetCursor(Cursors.Wait);
 
                 // The link text itself holds the toggle state. "afficher" means the list is
                 // hidden, "cacher" means it is shown.
@@ -619,7 +619,7 @@ namespace Coran_seul.UC
                     (sender as Run).Text = (sender as Run).Text.Replace("cacher", "afficher");
                 }
 
-                System.Windows.Input.Mouse.SetCursor(System.Windows.Input.Cursors.Arrow);
+                Mouse.SetCursor(Cursors.Arrow);
             }
         }
 
@@ -627,7 +627,7 @@ namespace Coran_seul.UC
         {
             if (e.LeftButton == MouseButtonState.Pressed || e.MiddleButton == MouseButtonState.Pressed)
             {
-                System.Windows.Input.Mouse.SetCursor(System.Windows.Input.Cursors.Wait);
+                Mouse.SetCursor(Cursors.Wait);
 
                 ClosableTab CT = new ClosableTab();
 
@@ -642,7 +642,7 @@ namespace Coran_seul.UC
 
                 CT.Tag = "Verset";
 
-                System.Windows.Input.Mouse.SetCursor(System.Windows.Input.Cursors.Arrow);
+                Mouse.SetCursor(Cursors.Arrow);
             }
         }
 
@@ -656,7 +656,7 @@ namespace Coran_seul.UC
 
                 CT = Helper.ConfigureNewTab(e, CT);
 
-                CT.Title = "Coran - " + "Recherche : " + racineCard.Racine;
+                CT.Title = "Coran - Recherche : " + racineCard.Racine;
 
                 // The root's occurrence list is passed as the search for the Coran tab.
                 CT.Content = new UserControl_Quran_Tab(racineCard.Occurences);
@@ -673,9 +673,7 @@ namespace Coran_seul.UC
         private void label_voirX1_MouseDown(object sender, MouseButtonEventArgs e)
         {
             //Pour charger une nouvelle fiche dans autre tab
-            ClosableTab CT = null;
-
-            CT = Helper.ConfigureNewTab(e, CT);
+            ClosableTab CT = Helper.ConfigureNewTab(e, null);
 
             if ((sender as Label).Content.ToString().Contains("fiche racine"))
             {

@@ -7,8 +7,8 @@ using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media;
-using Newtonsoft . Json ;
-using Coran_seul . Utilities ;
+using Newtonsoft.Json;
+using Coran_seul.Utilities;
 using Object = Coran_seul.Utilities.Object;
 
 namespace Coran_seul.UC
@@ -46,9 +46,9 @@ namespace Coran_seul.UC
                 // Tag holds "WordID,PositionInVerse", for example "812,3". The click handler
                 // splits it on ',' and reads index 0 as the word ID and index 1 as the position,
                 // so that order must be kept.
-                TextBlock textBlock_arabic = new TextBlock() { Tag = wordInVerse.WordID.ToString() + "," + wordInVerse.PositionInVerse.ToString(), Text = wordInVerse.Arabic, FontSize = 20, HorizontalAlignment = HorizontalAlignment.Center, FontFamily= Label_VersetNum.FontFamily, Cursor = Cursors.Hand  } ;
+                TextBlock textBlock_arabic = new TextBlock() { Tag = wordInVerse.WordID.ToString() + "," + wordInVerse.PositionInVerse.ToString(), Text = wordInVerse.Arabic, FontSize = 20, HorizontalAlignment = HorizontalAlignment.Center, FontFamily= Label_VersetNum.FontFamily, Cursor = Cursors.Hand };
 
-                textBlock_arabic.MouseDown += textBlock_arabic_MouseDown ;
+                textBlock_arabic.MouseDown += textBlock_arabic_MouseDown;
                 textBlock_arabic.MouseEnter += (object sender, MouseEventArgs e) => { (sender as TextBlock).TextDecorations = TextDecorations.Underline; };
                 textBlock_arabic.MouseLeave += (object sender, MouseEventArgs e) => { (sender as TextBlock).TextDecorations = null; };
 
@@ -90,7 +90,7 @@ namespace Coran_seul.UC
 
                 ClosableTab wordTab = new ClosableTab();
 
-                MainWindow._MainWindow.CurrentlySelectedTool = Tools.MOT ;
+                MainWindow._MainWindow.CurrentlySelectedTool = Tools.MOT;
 
                 // The mouse event is passed on, so the tab setup sees which button opened it.
                 wordTab = Helper.ConfigureNewTab(e, wordTab);
